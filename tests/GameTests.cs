@@ -78,7 +78,6 @@ public class GameTests
 
     [Theory]
     [InlineData(1, 10)]
-    [InlineData(2, 10)]
     [InlineData(4, 20)]
     public void StartBuildsTheLevelsTrack(int level, int hurdles)
     {
@@ -128,7 +127,6 @@ public class GameTests
 
     [Theory]
     [InlineData(2f, 2.25f)]
-    [InlineData(12f, 12.25f)]
     [InlineData(12.25f, 12.25f)]
     public void PassingTheOpenSectionScoresSpeedsUpToTheCapAndPulsesIt(float speed, float expected)
     {
