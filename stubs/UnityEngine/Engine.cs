@@ -29,7 +29,10 @@ namespace UnityEngine
             if (hold > 0) pending.Add(g); else g.live = true;
         }
 
-        internal static List<T> All<T>() => objects.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+        /// <summary>The woken objects that are active in the hierarchy.</summary>
+        internal static IEnumerable<GameObject> Live => objects.Where(g => g.live && g.activeInHierarchy);
+
+        internal static List<T> All<T>() => Live.SelectMany(g => g.components.OfType<T>()).ToList();
 
         /// <summary>Calls a message by name, public or private; false where the behaviour has none.</summary>
         internal static bool Call(MonoBehaviour behaviour, string name, params object[] args)

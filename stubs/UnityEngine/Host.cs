@@ -23,7 +23,7 @@ namespace UnityEngine
         }
 
         /// <summary>The active objects of the scene.</summary>
-        public static List<GameObject> Objects => Engine.objects.Where(g => g.live && g.activeInHierarchy).ToList();
+        public static List<GameObject> Objects => Engine.Live.ToList();
 
         /// <summary>Destroys every object, assets too, and forgets the scenes, the time, the input and the log.</summary>
         public static void Reset()

@@ -67,7 +67,7 @@ namespace UnityEngine
             return found;
         }
 
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.live && g.activeInHierarchy && g.name == name);
+        public static GameObject Find(string name) => Engine.Live.FirstOrDefault(g => g.name == name);
     }
 
     public class Component : Object
