@@ -121,9 +121,12 @@ namespace UnityEngine
             var bodies = colliders.Select(c => c.GetComponent<Rigidbody>() != null).ToList();
             var now = new List<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
-                for (int j = 0; bodies[i] && j < colliders.Count; j++)
+            {
+                if (!bodies[i]) continue;
+                for (int j = 0; j < colliders.Count; j++)
                     if ((!bodies[j] || j > i) && colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
                         now.Add((colliders[i], colliders[j]));
+            }
             foreach (var (a, b) in now)
                 if (!touching.Contains((a, b))) Touch(a, b, a.isTrigger || b.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter");
             foreach (var (a, b) in touching)
