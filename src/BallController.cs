@@ -49,6 +49,7 @@ public class BallController : MonoBehaviour
         var c = trailParticle.colorOverLifetime;
         Gradient g = new Gradient();
         g.SetKeys(new GradientColorKey[] { new GradientColorKey(GameManager.color, 0.0f), new GradientColorKey(GameManager.color, 1.0f) }, new GradientAlphaKey[] { new GradientAlphaKey(1.0f, 0.0f), new GradientAlphaKey(1.0f, 1.0f) });
+        c.color = g;
     }
     
     void Update()
@@ -67,7 +68,7 @@ public class BallController : MonoBehaviour
             }
             else
             {
-                currentRotation = Input.GetAxis("Horizontal") * (2f);
+                currentRotation = Input.GetAxis("Horizontal") * (120f) * Time.deltaTime;
             }
 
             // Rotating around t keeps the ball on the tunnel wall; the clamp afterwards holds it
@@ -239,7 +240,7 @@ public class BallController : MonoBehaviour
         var p2COL = p2.colorOverLifetime;
         var trailCol = trailParticle.colorOverLifetime;
         Gradient g = new Gradient();
-        g.SetKeys(new GradientColorKey[] { new GradientColorKey(gm.colorsList[0],0.0f),new GradientColorKey(gm.colorsList[0],1.0f) },new GradientAlphaKey[] { new GradientAlphaKey(1.0f, 0.0f), new GradientAlphaKey(1.0f, 1.0f) });
+        g.SetKeys(new GradientColorKey[] { new GradientColorKey(color,0.0f),new GradientColorKey(color,1.0f) },new GradientAlphaKey[] { new GradientAlphaKey(1.0f, 0.0f), new GradientAlphaKey(1.0f, 1.0f) });
         trailCol.color = g;
         p1COL.color = g;
         p2COL.color = g;

@@ -87,6 +87,7 @@ public class GameManager : MonoBehaviour
         var c = trailParticle.colorOverLifetime;
         Gradient g = new Gradient();
         g.SetKeys(new GradientColorKey[] { new GradientColorKey(colorsList[index], 0.0f), new GradientColorKey(colorsList[index], 1.0f) }, new GradientAlphaKey[] { new GradientAlphaKey(1.0f, 0.0f), new GradientAlphaKey(1.0f, 1.0f) });
+        c.color = g;
 
         ballMaterial.SetColor("_EmissionColor",color);
     }

@@ -189,10 +189,12 @@ public class GameTests
     {
         Fresh();
         Run("start");
+        GameManager.instance.levelsColorList[0] = GameManager.instance.colorsList[2];
         var queued = GameManager.instance.levelsColorList.ToList();
         var changer = EngineHost.Objects.Where(g => g.tag == "effect").OrderBy(Z).First();
         while (Ball.position.z < Z(changer) + 1) PassNextGate();
         Assert.Equal(queued[0], Colour(Scene0.Ball));
+        Assert.All(new[] { Controller.p1, Controller.p2, Controller.trailParticle }, p => Assert.Equal(queued[0], p.colorOverLifetime.color.colorKeys[1].color));
         Assert.Equal(queued.Skip(1), GameManager.instance.levelsColorList);
         Assert.Contains("Sound: ColorChange", EngineHost.Log);
     }
