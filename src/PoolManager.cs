@@ -85,8 +85,7 @@ public class PoolManager : MonoBehaviour
     }
     int randomIndexForColorChanger()
     {
-       int randomIndex= Random.Range(4, 7);
-        return randomIndex;
+        return Random.Range(4, 7);
     }
 
     private void OnDestroy()

@@ -26,8 +26,7 @@ public class UnityMonetization : MonoBehaviour
             yield return new WaitForSeconds(0.25f);
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 
         // Content that is not ShowAdPlacementContent casts to null and is skipped.
         if (ad != null)
