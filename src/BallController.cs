@@ -68,7 +68,7 @@ public class BallController : MonoBehaviour
             }
             else
             {
-                currentRotation = Input.GetAxis("Horizontal") * (120f) * Time.deltaTime;
+                currentRotation = Input.GetAxis("Horizontal") * 120f * Time.deltaTime;
             }
 
             // Rotating around t keeps the ball on the tunnel wall; the clamp afterwards holds it
